@@ -253,8 +253,8 @@ public class GamePlayManager : MonoBehaviour
         SoundManager.instance.PlaySparkSound(false);
         SoundManager.instance.PlayRobotOffSound(true);
         flareParticles.SetActive(false);
-        SoundManager.instance.PlayRobotOffSound(false);
         yield return new WaitForSeconds(2f);
+        SoundManager.instance.PlayRobotOffSound(false);
         gpUiManager.ShowLevelFailDialogue();
     }
     void ShowWarning()
@@ -631,9 +631,8 @@ public class GamePlayManager : MonoBehaviour
         yield return new WaitForSeconds(timeToTransform);
         myPlayer.transform.localPosition = jetToRobot.transform.localPosition;
         myPlayer.transform.localRotation = jetToRobot.transform.localRotation;
-        // Only the yaw is meant to carry over so the robot stands upright; this reads the raw
-        // quaternion y and z parts, not Euler angles.
-        myPlayer.transform.localRotation = Quaternion.Euler(0, myPlayer.transform.localRotation.y, myPlayer.transform.localRotation.z);
+        // Only the yaw carries over so the robot stands upright.
+        myPlayer.transform.localRotation = Quaternion.Euler(0, myPlayer.transform.localEulerAngles.y, 0);
         playerCam.SetActive(true);
         myPlayer.SetActive(true);       
         jetToRobot.SetActive(false);       

@@ -1,0 +1,9 @@
+public class FinalSpotHandler : MissionSpot
+{
+    public static event System.Action LevelCompleteHandler;
+
+    protected override void Reached()
+    {
+        LevelCompleteHandler?.Invoke();
+    }
+}
