@@ -78,7 +78,9 @@ public class LevelTests : Scene
         Run("enter robotBattle", "wait 0.1");
         Assert.True(On("enemy1") && Shown("enemyBar") == "0/2");
         Kill(2);
-        Run("wait 5", "levelCompleteDialogue Restart", "wait 0.1");
+        Run("wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Run("wait 4", "levelCompleteDialogue Restart", "wait 0.1");
         Assert.True(On("level4") && !On("enemy1"));
     }
 
