@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviour
 
         // These four levels start in robot mode; every other level starts as a jet with jet
         // controls and map.
-        if (GameConstants.currentLevel == 1 || GameConstants.currentLevel == 4 | GameConstants.currentLevel == 10 | GameConstants.currentLevel == 14)
+        if (GameConstants.currentLevel == 1 || GameConstants.currentLevel == 4 || GameConstants.currentLevel == 10 || GameConstants.currentLevel == 14)
         {
             mainCam.SetActive(true);
             npcManager.SetActive(true);

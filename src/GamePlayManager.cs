@@ -501,7 +501,7 @@ public class GamePlayManager : MonoBehaviour
                 // another event.
                 if(currentLevelType != 3)
                 {
-                    if(GameConstants.currentLevel!=1&&GameConstants.currentLevel!=4 & GameConstants.currentLevel!=10 & GameConstants.currentLevel!=14)
+                    if(GameConstants.currentLevel!=1&&GameConstants.currentLevel!=4 && GameConstants.currentLevel!=10 && GameConstants.currentLevel!=14)
                     {
                         StartCoroutine(JetEndCamActive());
                     }
@@ -648,7 +648,7 @@ public class GamePlayManager : MonoBehaviour
     {
         // These levels start as the robot, so the jet parent must be turned on before the first
         // change to jet.
-        if (GameConstants.currentLevel==1 || GameConstants.currentLevel==4 | GameConstants.currentLevel == 10 | GameConstants.currentLevel==14)
+        if (GameConstants.currentLevel==1 || GameConstants.currentLevel==4 || GameConstants.currentLevel == 10 || GameConstants.currentLevel==14)
         {
             jetParent.SetActive(true);
         }
