@@ -536,7 +536,7 @@ public class GamePlayManager : MonoBehaviour
         yield return new WaitForSeconds(wait);
         // The bar text is "killed/total", for example 3 kills of 8 shows "3/8"; it reads both
         // counters when the wait ends, not when the coroutine starts.
-        gpUiManager.UpdateEnemyBar((enemiesKilledSoFar.ToString() + "/" + totalEnemiesToKill.ToString()));
+        gpUiManager.UpdateEnemyBar(enemiesKilledSoFar + "/" + totalEnemiesToKill);
     }
     void OnNextPressed()
     {
